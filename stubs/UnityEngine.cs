@@ -72,6 +72,10 @@ namespace UnityEngine {
 			return default (T);
 		}
 
+		public T[] GetComponents<T> () {
+			return components.OfType<T> ().ToArray ();
+		}
+
 		public T AddComponent<T> () where T : Component, new () {
 			T c = new T ();
 			c.gameObject = this;
