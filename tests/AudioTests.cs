@@ -15,14 +15,14 @@ public class AudioTests {
 	[Fact]
 	public void DelayKnobEchoesAnImpulseEverySecondAtItsDecay () {
 		Game.Load ();
-		Game.Run ("drag delay1 100");
+		Game.Run ("drag delay1 60");
 		float[] block = new float[2 * 44100 + 1];
 		block[0] = 1;
 		Filter ("tracker1", block);
 		Assert.Equal (1f, block[0]);
 		Assert.Equal (0f, block[44099]);
 		Assert.Equal (0.5f, block[44100], 5);
-		Assert.Equal (0.25f, block[88200], 5);
+		Assert.Equal (0.15f, block[88200], 5);
 	}
 
 	[Fact]
