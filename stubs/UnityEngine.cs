@@ -266,11 +266,11 @@ namespace UnityEngine {
 				foreach (Component c in go.components.ToArray ())
 					if (go.activeInHierarchy && !c.started) {
 						c.started = true;
-						Call (c, "Start", null);
+						Call (c, "Start");
 					}
 			foreach (GameObject go in objects.ToArray ())
 				foreach (Component c in go.components.ToArray ())
-					if (go.activeInHierarchy && c.started && c.gameObject.components.Contains (c)) Call (c, "Update", null);
+					if (go.activeInHierarchy && c.started && c.gameObject.components.Contains (c)) Call (c, "Update");
 			Mix (dt);
 		}
 
@@ -301,21 +301,16 @@ namespace UnityEngine {
 		}
 
 		static void Filter (GameObject go, float[] data) {
-			foreach (Component c in go.components.ToArray ()) {
-				MethodInfo m = c.GetType ().GetMethod ("OnAudioFilterRead", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (m != null) Invoke (c, m, new object[] { data, 1 });
-			}
+			foreach (Component c in go.components.ToArray ()) Call (c, "OnAudioFilterRead", data, 1);
 		}
 
-		internal static void Call (Component c, string methodName, object value) {
+		// Calls the method, if the component has it, with args where it takes them; a script's
+		// exception comes out as itself.
+		internal static void Call (Component c, string methodName, params object[] args) {
 			MethodInfo m = c.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null) Invoke (c, m, m.GetParameters ().Length == 0 ? null : new object[] { value });
-		}
-
-		// A script's exception comes out as itself.
-		static void Invoke (Component c, MethodInfo m, object[] args) {
+			if (m == null) return;
 			try {
-				m.Invoke (c, args);
+				m.Invoke (c, m.GetParameters ().Length == 0 ? null : args);
 			} catch (TargetInvocationException e) {
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (e.InnerException).Throw ();
 			}
