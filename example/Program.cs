@@ -39,14 +39,15 @@ public static class Program {
 	// One command, then one frame.
 	public static void Command (string line) {
 		string[] words = line.Split (' ', 3, System.StringSplitOptions.RemoveEmptyEntries);
+		GameObject go = words.Length > 1 ? GameObject.Find (words[1]) : null;
 		if (words.Length == 2 && words[0] == "wait")
 			for (int i = (int)System.Math.Round (Number (words[1]) / frame); i > 0; i--) Engine.Frame (frame);
 		else if (words.Length < 2 || !commands.ContainsKey (words[0]))
 			System.Console.WriteLine ("Not a command: " + line);
-		else if (GameObject.Find (words[1]) == null)
+		else if (go == null)
 			System.Console.WriteLine ("Not found: " + words[1]);
 		else
-			commands[words[0]] (GameObject.Find (words[1]), words.Length > 2 ? words[2] : "");
+			commands[words[0]] (go, words.Length > 2 ? words[2] : "");
 		Engine.Frame (frame);
 	}
 
