@@ -73,6 +73,10 @@ public class JobTests {
 		Assert.Null (Game.Get<audio_storage> ("tracker2").samples[4]);
 		Game.Run ("click prev1");
 		Assert.Equal ("RecordedSound", Game.Get<UILabel> ("label1").text);
+		// A take held past the maximum keeps only what the buffer holds.
+		Game.Get<MicrophoneRecord> ("recorder").MAX_REC_TIME = 1;
+		Game.Run ("click mic2", "wait 2", "click mic2");
+		Assert.Equal (44100, Game.Get<audio_storage> ("tracker2").samples[4].samples);
 	}
 
 	[Fact]
