@@ -2,7 +2,7 @@ using UnityEngine;
 //Скрипт смены текстуры при нажатиии кнопки
 public class btn_core_ngui : MonoBehaviour {
 	UIButton btn; //Используется компонент UIButton
-	string temp; //Хранение имени текущей текстуры
+	string normalsprite; //Хранение имени текущей текстуры
 	public Sprite pressedsprite; //Результирующая текстура
 	public bool isOn,DoNotChangeOnClick;  //bool  флаг on/off
 	// Use this for initialization
@@ -10,7 +10,7 @@ public class btn_core_ngui : MonoBehaviour {
 		btn = GetComponent<UIButton> ();
 		// Remembers the original sprite name so btnoff can restore it. The pressed sprite is
 		// applied by name only.
-		temp = btn.normalSprite; // Получение имени текстуры до изменения
+		normalsprite = btn.normalSprite; // Получение имени текстуры до изменения
 		isOn = false;
 	}
 	public void OnClick ()
@@ -30,7 +30,7 @@ public class btn_core_ngui : MonoBehaviour {
 	}
 	public void btnoff()
 	{
-		btn.normalSprite = temp;
+		btn.normalSprite = normalsprite;
 		isOn = false;
 }
 	
