@@ -2,13 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// Timed tour. Every timer_max seconds it advances one step, from 1 to 6, and step 6 closes it. A
-/// tap jumps i past 6 so stepping stops.
+/// tap jumps step past 6 so stepping stops.
 /// </summary>
 public class Tutor : MonoBehaviour {
  	UILabel txt;
 	float timer;
 	public float timer_max;
-	int i;
+	int step;
 	public GameObject[] top_elem;
 	public GameObject btn_act1, btn_act2;
 	public GameObject[] right_elem;
@@ -16,7 +16,7 @@ public class Tutor : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		timer = 0;
-		i = 0;
+		step = 0;
 		txt = GetComponentInChildren<UILabel> ();
 		txt.text = "Welcome to Stickman Dj!\n For skip tutorial tap on this window.";
 	}
@@ -66,27 +66,27 @@ public class Tutor : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if (i<6) 
+		if (step<6) 
 			{
 					timer = timer + Time.deltaTime;
 					if (timer>timer_max)  
 						{
 						// Pre-increment, so the first step shown is 1.
-						tutorial (++i);
+						tutorial (++step);
 						}
 			}
 	
 	}
-	void top (GameObject[] mass)
+	void top (GameObject[] group)
 	{
 		// Raises each widget by 4 so the highlighted group draws above the rest.
-		foreach (var v in mass) v.GetComponent<UIWidget>().depth = v.GetComponent<UIWidget>().depth + 4;
+		foreach (var v in group) v.GetComponent<UIWidget>().depth = v.GetComponent<UIWidget>().depth + 4;
 	}
-	void down (GameObject[] mass)
+	void down (GameObject[] group)
 	{
 		// Only widgets at depth 5 or more are lowered, so calling this on a group that was never
 		// raised leaves widgets below depth 5 unchanged.
-		foreach (var v in mass) if (v.GetComponent<UIWidget>().depth >=5) v.GetComponent<UIWidget>().depth = v.GetComponent<UIWidget>().depth - 4;
+		foreach (var v in group) if (v.GetComponent<UIWidget>().depth >=5) v.GetComponent<UIWidget>().depth = v.GetComponent<UIWidget>().depth - 4;
 	}
 
 	void close_tut ()
@@ -101,7 +101,7 @@ public class Tutor : MonoBehaviour {
 	void OnClick ()
 	{
 	// Any value above 6 stops Update from advancing further.
-	i = 7;
+	step = 7;
 	close_tut ();
 	}
 }
