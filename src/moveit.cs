@@ -5,7 +5,7 @@ public class moveit : MonoBehaviour {
 	public string next, next1, result, temp; 
 	public float time1, change_time;
 	public UISprite sprite;
-	int i; //Хранение индекса текущей текстуры
+	int frame; //Хранение индекса текущей текстуры
 	AudioSource track1, track2;
 	// Use this for initialization
 	void Start () {
@@ -14,9 +14,9 @@ public class moveit : MonoBehaviour {
 		sprite = gameObject.GetComponent<UISprite> (); //Инициализация спрайта
 		next = sprite.spriteName; // Начальная текстура
 		// Keeps the first ten characters of the sprite name as the base, so the name needs at
-		// least ten characters. Frames are named "<base> <i>".
+		// least ten characters. Frames are named "<base> <frame>".
 		next = next.Remove (10); //Отрезание индекса текущей текстуры
-		i = 4; //Индекс первой текстуры в наборе текстур
+		frame = 4; //Индекс первой текстуры в наборе текстур
 	}
 	
 	// Update is called once per frame
@@ -29,11 +29,11 @@ public class moveit : MonoBehaviour {
 				if (time1 < 0)   //Задержка истекла
 					{
 						time1 = change_time; //Задержка между срабатыванием
-						i ++ ; //Индекса на один вверх
-						// i is incremented before use, so the first frame shown is 5. After 28 it
+						frame ++ ; //Индекса на один вверх
+						// frame is incremented before use, so the first frame shown is 5. After 28 it
 						// shows 4, then continues from 5.
-						if (i > 28) i = 4;  //Если индекс достиг конца набора текстур, вернуться к первому индексу
-							temp = i.ToString (); 
+						if (frame > 28) frame = 4;  //Если индекс достиг конца набора текстур, вернуться к первому индексу
+							temp = frame.ToString (); 
 						result = next + " " + temp; //Конкатенация построенного имени
 						sprite.spriteName = result; //Установка текстуры
 					}
