@@ -17,7 +17,7 @@ public class audio_storage : MonoBehaviour {
 		audio = GetComponent<AudioSource> ();
 		ER = GetComponent<EffectRack> ();
 		// Relies on child order: the play button is the first child of this object's fourth child.
-		play_btn = transform.GetChild (3).transform.GetChild (0).gameObject;
+		play_btn = transform.GetChild (3).GetChild (0).gameObject;
 		number = 0;
 		insert (number);
 	}

@@ -26,7 +26,7 @@ public class btn_act : MonoBehaviour {
 	public void btnon ()
 		{ if (!flag) 
 			{
-				Vector3 temp = transform.parent.transform.localPosition;  
+				Vector3 temp = transform.parent.localPosition;  
 				temp = new Vector3 (temp.x + x_chng, temp.y + y_chng, temp.z); //Установка новой позиции (смещение на величину высоты панели)
 				TweenPosition.Begin (transform.parent.gameObject, 0.1f, temp);  // Функция плавного движения объекта 
 				flag = true;
@@ -37,7 +37,7 @@ public class btn_act : MonoBehaviour {
 		{
 		if (flag) 
 			{
-				Vector3 temp = transform.parent.transform.localPosition;
+				Vector3 temp = transform.parent.localPosition;
 				temp = new Vector3 (temp.x - x_chng, temp.y - y_chng, temp.z);  //Установка позиции в стартовую
 				TweenPosition.Begin (transform.parent.gameObject, 0.1f, temp);
 				flag = false;
