@@ -11,10 +11,10 @@ public class banner : MonoBehaviour {
 		// smaller screen side.
 		K = 1f * GetComponent<UISprite> ().height / Screen.height; // Костыль-множитель
 		w = (int) (K * Mathf.Min (Screen.width, Screen.height));  //Ширина баннера
-		float scale = 1*(float)Screen.width/Screen.height;
+		float aspect = (float)Screen.width/Screen.height;
 		// Above a 1.49 aspect ratio it uses a 320:50 ratio plus 25, otherwise 728:90. For example,
 		// w=320 gives h=75 and w=728 gives h=90.
-		if (scale >1.49f) 
+		if (aspect >1.49f) 
 		{
 			h = w * 50 / 320 +25;
 			Debug.Log("iphone");
