@@ -45,7 +45,7 @@ public class MicrophoneRecord : MonoBehaviour {
 			// Samples per second times seconds recorded. For example, a 120 s buffer at 44100 Hz
 			// holds 5,292,000 samples, which is 44100 per second. A 3 s take then keeps 132,300
 			// samples, and a take longer than the buffer keeps all of the buffer.
-			int sampleSize = Mathf.Min((int)(clip.samples / (clip.length) * recordingTime), clip.samples);
+			int sampleSize = Mathf.Min((int)(clip.samples / clip.length * recordingTime), clip.samples);
             float[] data = new float[sampleSize];      
             clip.GetData(data, 0);      
             clip = AudioClip.Create("trackRecordedSound", data.Length, 1, 44100, false, false);      

@@ -23,12 +23,11 @@ public class UIExitPopup : MonoBehaviour {
 
 	void OnCancel() {
 		TweenScale animation = GetComponent<TweenScale>();
-		GameObject target = gameObject;
 
 		// The popup is destroyed only once the reverse scale tween has finished, so it animates
 		// closed before it disappears.
 		EventDelegate.Add(animation.onFinished, delegate() { 
-			Destroy(target); 
+			Destroy(gameObject); 
 		});
 		BackButton.RemoveLastAction();
 		animation.PlayReverse();

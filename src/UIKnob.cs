@@ -69,8 +69,7 @@ public class UIKnob : MonoBehaviour {
 
 	void OnDrag(Vector2 delta){
 		// Vertical drag only. For example, 100 px up at 0.005 adds 0.5.
-		float dy = delta.y * drag_amount;
-		value += dy;
+		value += delta.y * drag_amount;
 	}
 
 	void OnDoubleClick(){

@@ -99,7 +99,7 @@ public class knob_norm : MonoBehaviour
 								normalized_value = value;
 			
 						//Настройка угла спрайта регулятора
-						angle = min_angle + (max_angle - min_angle) * (normalized_value);
+						angle = min_angle + (max_angle - min_angle) * normalized_value;
 						
 			
 						//Нотификация настроек
@@ -138,9 +138,8 @@ public class knob_norm : MonoBehaviour
 		{
 				// Only vertical drag counts. With drag_amount 0.005, 200 pixels of drag covers the
 				// full 0..1 range.
-				float dir = (delta.y) * drag_amount;
     
-				value += dir;
+				value += delta.y * drag_amount;
 	}
     
 	
